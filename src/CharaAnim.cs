@@ -39,6 +39,7 @@ public class CharaAnim : MonoBehaviour {
 		}else{
 			int.TryParse(name.Replace("Chara_",string.Empty), out positionID);
 		}
+		if(name == "BOSS") App.BOSS = transform.FindChild("Image").gameObject; else App.MY_CHARA[positionID] = gameObject;
 
 		// Animatorコンポーネントを取得
         animator = GetComponent<Animator>();

@@ -69,8 +69,8 @@ public class FightBoss : MonoBehaviour {
 			App.isNegativeFeedBack = false;
 			App.floor = App.stopFloor;
 			// フロアの情報を更新
-			App.stage = (int)(App.floor % (App.stagedata.GetLength(0) -1));
-			App.loopcnt = (int)(App.floor / (App.stagedata.GetLength(0) -1));
+			App.stage = (int)((App.floor - 1) % (App.stagedata.GetLength(0) -1)) + 1;
+			App.loopcnt = (int)((App.floor - 1) / (App.stagedata.GetLength(0) -1));
 			App.LoadFloorData();
 			UserDataManager.instance.AppToUser();
 		}else if (!App.isNegativeFeedBack){
@@ -84,8 +84,8 @@ public class FightBoss : MonoBehaviour {
 				App.floor = App.floor - 1;
 			}
 			// フロアの情報を更新
-			App.stage = (int)(App.floor % (App.stagedata.GetLength(0) -1));
-			App.loopcnt = (int)(App.floor / (App.stagedata.GetLength(0) -1));
+			App.stage = (int)((App.floor - 1) % (App.stagedata.GetLength(0) -1)) + 1;
+			App.loopcnt = (int)((App.floor - 1) / (App.stagedata.GetLength(0) -1));
 			App.LoadFloorData();
 			UserDataManager.instance.AppToUser();
 		}		

@@ -151,5 +151,6 @@ public class LoadingScene : MonoBehaviour {
 
 		SylaRiaFramework.App.isLoadingAnim = false;
 		Destroy(root);
+		CameraUtility.instance.SceneTrans("HomeScene");
 	}
 }
