@@ -11,6 +11,12 @@ namespace Bege {
 			if (parts <= 0) {
 				return;
 			}
+			for (int i = 1; i <= parts; i++) {
+				if (!File.Exists(zipPath + "." + i)) {
+					Debug.Log("missing " + zipPath + "." + i);
+					return;
+				}
+			}
 			using (FileStream zip = File.Create(zipPath)) {
 				for (int i = 1; i <= parts; i++) {
 					using (FileStream part = File.OpenRead(zipPath + "." + i)) {

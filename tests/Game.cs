@@ -53,8 +53,9 @@ public static class Game {
 	}
 
 	// タイトルをタップして、読み込みと最初のチュートリアルを終える
-	public static void ToBattle () {
+	public static void ToBattle (Action beforeMain = null) {
 		ToTitle();
+		beforeMain?.Invoke();
 		Tap(Screen.width / 2, Screen.height / 2);
 		RunUntil(() => App.sceneName == "HomeScene");
 		CloseTutorials(() => App.isTutorial[TutorialController.tutorialMAX]);
