@@ -1,5 +1,5 @@
 // Starts the game on the engine stand-in: loads the first scene, taps the title, plays the given number of
-// seconds (default 90), closes each tutorial page as a player would, and prints a status line each second.
+// seconds (default 60), closes each tutorial page as a player would, and prints a status line each second.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -11,7 +11,7 @@ public static class Program {
 	const float FrameTime = 1f / 30f;
 
 	public static void Main (string[] args) {
-		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 90f;
+		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 60f;
 		GameScenes.Register();
 		Application.LoadLevel("Start");
 
@@ -21,7 +21,7 @@ public static class Program {
 
 			// タイトル：タップ画像が出たら画面をタップする
 			GameObject tap = GameObject.Find("Tap");
-			if (tap != null && tap.GetComponent<Image>().enabled) {
+			if (tap != null && GameObject.Find("TitleView") != null && tap.GetComponent<Image>().enabled) {
 				Engine.Press(new Vector2(Screen.width / 2, Screen.height / 2));
 				Engine.Frame(FrameTime);
 				Engine.Release();
@@ -31,7 +31,7 @@ public static class Program {
 			GameObject popup = App.nowPopupObj;
 			if (popup != null && popup.GetComponent<TutorialPopup>() != null) {
 				popupTimer += FrameTime;
-				if (popupTimer > 0.5f) {
+				if (popupTimer > 0.25f) {
 					popupTimer = 0f;
 					popup.GetComponent<TutorialPopup>().OnClose();
 				}

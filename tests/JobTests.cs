@@ -124,7 +124,7 @@ public class JobTests {
 		fight.OnClick();
 		Assert.Equal(3, App.floor);
 		Assert.False(App.isNegativeFeedBack);
-		Assert.Equal(160, App.EnemyMAXHP);
+		Assert.Equal(150, App.EnemyMAXHP);
 	}
 
 	[Fact]

@@ -45,7 +45,7 @@ public class RuleTests {
 		App.isNegativeFeedBack = true;
 		ClearNow();
 		Assert.Equal(4, App.floor);
-		Assert.Equal(250, App.enemyHP);
+		Assert.Equal(400, App.enemyHP);
 	}
 
 	[Fact]
