@@ -195,7 +195,9 @@ public class JobTests {
 		hero.SendMessage("ChangeSpriteAttack", 0);
 		Run(0.1f);
 		Assert.Equal("raion01_03_a", hero.transform.FindChild("Image").GetComponent<SpriteRenderer>().sprite.name);
-		Assert.NotNull(Find("EffectTishibuki"));
+		for (int i = 0; i < 15; i++) Util.CreateGameObject("Prefab/Effect/EffectTishibuki", "EffectTishibuki", null);
+		Engine.Frame(Dt);
+		Assert.Equal(11, GameObject.FindGameObjectsWithTag("Tishibuki").Length);
 
 		App.charaClassNum = 3;
 		Find("Chara_4").transform.FindChild("Chara").gameObject.SendMessage("AtDestroy");
@@ -214,6 +216,7 @@ public class JobTests {
 		RunUntil(() => App.isClearAnim);
 		Engine.Frame(Dt);
 		Assert.True(App.BOSS.transform.parent.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("battle_mychara_destroy"));
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("battle_mychara_win"));
 	}
 
 	[Fact]
