@@ -65,8 +65,11 @@ namespace SylaRiaFramework {
 		}
 
 		static string[][] Csv(string path) {
-			return Resources.Load<TextAsset>(path).text.Replace("\r", "").Split('\n')
-				.Where(line => line != "").Select(line => line.Split(',')).ToArray();
+			return Lines(path).Select(line => line.Split(',')).ToArray();
+		}
+
+		static string[] Lines(string path) {
+			return Resources.Load<TextAsset>(path).text.Replace("\r", "").Split('\n').Where(line => line != "").ToArray();
 		}
 
 		static string[,] Frames(int n, params string[] frames) {
@@ -111,8 +114,7 @@ namespace SylaRiaFramework {
 		static System.Collections.Generic.Dictionary<string, string> lang;
 		public static string GetLang(string key) {
 			if (lang == null)
-				lang = Resources.Load<TextAsset>("lang/" + User.languageDir).text.Replace("\r", "").Split('\n')
-					.Where(line => line.IndexOf(',') > 0).ToDictionary(line => line.Substring(0, line.IndexOf(',')), line => line.Substring(line.IndexOf(',') + 1));
+				lang = Lines("lang/" + User.languageDir).Where(line => line.IndexOf(',') > 0).ToDictionary(line => line.Substring(0, line.IndexOf(',')), line => line.Substring(line.IndexOf(',') + 1));
 			return lang.TryGetValue(key, out string text) ? text : key;
 		}
 
