@@ -92,15 +92,16 @@ namespace UnityEngine {
 
 		internal static void Added(Component c) {
 			if (c is Transform) return;
-			if (building != null) { building.Add(c); return; }
-			if (!c.awoken && c.gameObject.activeInHierarchy) { c.awoken = true; Call(c, "Awake"); }
+			if (building != null) building.Add(c); else TryAwake(c);
 		}
 
 		internal static void Wake(GameObject go) {
-			foreach (Component c in Subtree(go).ToList()) {
-				if (building != null && building.Contains(c)) continue;
-				if (!c.awoken && c.gameObject.activeInHierarchy && !(c is Transform)) { c.awoken = true; Call(c, "Awake"); }
-			}
+			foreach (Component c in Subtree(go).ToList())
+				if (!(c is Transform) && (building == null || !building.Contains(c))) TryAwake(c);
+		}
+
+		static void TryAwake(Component c) {
+			if (!c.awoken && c.gameObject.activeInHierarchy) { c.awoken = true; Call(c, "Awake"); }
 		}
 
 		internal static IEnumerable<Component> Subtree(GameObject go) {

@@ -54,7 +54,7 @@ namespace UnityEngine {
 
 		public void SetActive(bool value) {
 			if (active == value) return;
-			List<Component> before = Engine.Subtree(this).Where(c => c.gameObject.activeInHierarchy).ToList();
+			List<Component> before = Engine.Subtree(this).Where(c => c.awoken && c.gameObject.activeInHierarchy).ToList();
 			active = value;
 			if (value) Engine.Wake(this);
 			else foreach (Component c in before) Engine.Call(c, "OnDisable");
