@@ -606,7 +606,7 @@ public class GameRoot : MonoBehaviour {
 		if(App.boostTimer > 0){
 			App.boostTimer -= Time.deltaTime;
 			if(App.boostTimer <= 0){
-				App.isUpdatedCharaSpeed = true;
+				App.isUpdatedCharaSpeed = false;
 				App.prodBoostSpeed = 1;
 			}
 		}

@@ -49,6 +49,19 @@ public class RuleTests {
 	}
 
 	[Fact]
+	public void ABoostThatRunsOutBringsTheProdSpeedBackToTheCharactersSum () {
+		ToBattle();
+		User.SetData("boostTimer", 0.2f);
+		User.SetData("prodBoostSpeed", 2.5);
+		App.prodBoostSpeed = 2.5;
+		App.isUpdatedCharaSpeed = false;
+		Engine.Frame(Dt);
+		Assert.Equal(37.5, App.prodSpeed);
+		Run(0.5f);
+		Assert.Equal(15, App.prodSpeed);
+	}
+
+	[Fact]
 	public void FightBossStaysOnFloorOneAndCrossesTheStageLoop () {
 		ToBattle();
 		FightBoss fight = Get<FightBoss>("FightBoss");
