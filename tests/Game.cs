@@ -61,6 +61,14 @@ public static class Game {
 		CloseTutorials(() => App.isTutorial[TutorialController.tutorialMAX]);
 	}
 
+	// ショップが保存に残すブースト(×2.5)
+	public static void Boost (float seconds) {
+		User.SetData("boostTimer", seconds);
+		User.SetData("prodBoostSpeed", 2.5);
+		App.prodBoostSpeed = 2.5;
+		App.isUpdatedCharaSpeed = false;
+	}
+
 	// チュートリアルのページを閉じ続ける
 	public static int CloseTutorials (Func<bool> done) {
 		int pages = 0;

@@ -222,10 +222,7 @@ public class JobTests {
 	[Fact]
 	public void J10_TheHudShowsTheBattle () {
 		ToBattle();
-		User.SetData("boostTimer", 65.5f);
-		User.SetData("prodBoostSpeed", 2.5);
-		App.prodBoostSpeed = 2.5;
-		App.isUpdatedCharaSpeed = false;
+		Boost(65.5f);
 		App.floor = 123;
 		App.backgroundID = 2;
 		App.isEffectAnim = true;

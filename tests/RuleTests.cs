@@ -51,10 +51,7 @@ public class RuleTests {
 	[Fact]
 	public void ABoostThatRunsOutBringsTheProdSpeedBackToTheCharactersSum () {
 		ToBattle();
-		User.SetData("boostTimer", 0.2f);
-		User.SetData("prodBoostSpeed", 2.5);
-		App.prodBoostSpeed = 2.5;
-		App.isUpdatedCharaSpeed = false;
+		Boost(0.2f);
 		Engine.Frame(Dt);
 		Assert.Equal(37.5, App.prodSpeed);
 		Run(0.5f);
