@@ -15,14 +15,14 @@ public class NextStagePopupBG : MonoBehaviour {
 
         App.sharePath = string.Format("lose_boss{0:D2}", n * 3 + m + 1);
 
-        Debug.Log(Application.streamingAssetsPath + "/Image/lose_popup/lose_boss01.png");
+        Debug.Log(Application.streamingAssetsPath + "/Image/lose_popup/" + App.sharePath + ".png");
 
         StartCoroutine(Init());
     }
 
     IEnumerator Init()
     {
-        string path = string.Empty + Application.streamingAssetsPath + "/Image/lose_popup/lose_boss01.png";
+        string path = string.Empty + Application.streamingAssetsPath + "/Image/lose_popup/" + App.sharePath + ".png";
 
         using (WWW www = new WWW(path))
         {

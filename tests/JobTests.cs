@@ -286,7 +286,9 @@ public class JobTests {
 		GameScenes.Make("bg_popup", navi).With<SpriteRenderer>();
 		navi.With<NaviPopup>();
 		GameObject anim = GameScenes.Make("Popup").With<Animator>().With<PopupAnim>();
-		Run(0.1f);
+		string log = Log(() => Run(0.1f));
+		Assert.Contains("/Image/lose_popup/lose_boss18.png", log);
+		Assert.NotNull(next.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal("ボス01が現れた！\n倒すと物語が進みます", boss.text);
 		Assert.NotNull(over.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal("4階に戻る", over.GetComponentInChildren<GameOverBackStageButtonMes>().GetComponent<Text>().text);
