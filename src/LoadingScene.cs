@@ -51,6 +51,7 @@ public class LoadingScene : MonoBehaviour {
 			if (www.error != null)
 			{
 				Debug.Log(www.error+" "+SylaRiaFramework.Server.APP_ROOT+"/zip/"+nowloadFile + "/slice.txt");
+				ServerManager.instance.status = 2;
 			}
 			else
 			{

@@ -152,6 +152,7 @@ public class RuleTests {
 			Environment.SetEnvironmentVariable("APP_ROOT", null);
 		}
 		Assert.Contains("item_popup/slice.txt", log);
+		Assert.DoesNotContain("Unzip", log.Substring(log.IndexOf("item_popup/slice.txt")));
 		Assert.Contains("icon.zip.2", log);
 		Assert.Null(Util.GetSprite("icon/chara_icon01.png", Util.center, false));
 		Assert.Null(Util.GetSprite("item_popup/item_thum_1.png", Util.center, false));
