@@ -47,7 +47,7 @@ public class LoadingScene : MonoBehaviour {
 		{
 			yield return www;
 			
-			//エラーがあったときはエラーを吐き出す
+			//エラーがあったときはエラーを吐き出し、失敗とする
 			if (www.error != null)
 			{
 				Debug.Log(www.error+" "+SylaRiaFramework.Server.APP_ROOT+"/zip/"+nowloadFile + "/slice.txt");
